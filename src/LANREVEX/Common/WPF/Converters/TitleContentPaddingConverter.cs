@@ -3,7 +3,7 @@ using System.Globalization;
 using System.Windows;
 using System.Windows.Data;
 
-using LANREVEX.Common.WPF.Enums;
+using MAX.Common.WPF.Enums;
 
 namespace LANREVEX.Common.WPF.Converters {
   public class TitleContentPaddingConverter : IMultiValueConverter {

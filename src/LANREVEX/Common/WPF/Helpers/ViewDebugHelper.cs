@@ -2,6 +2,7 @@ using System;
 using System.Text;
 using System.Windows;
 using System.Windows.Media;
+using MAX.Common.WPF.Helpers;
 
 namespace LANREVEX.Common.WPF.Helpers
 {

@@ -1,6 +1,7 @@
 using System;
 using System.Windows;
 using System.Windows.Input;
+using MAX.Common.WPF.Helpers;
 
 namespace LANREVEX.Common.WPF.Helpers
 {
