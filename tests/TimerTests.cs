@@ -42,10 +42,7 @@ public class TimerTests
         Assert.True(Wait.Until(() => Volatile.Read(ref count) >= 2));
 
         timer.Stop();
-        Thread.Sleep(100);
-        var stopped = Volatile.Read(ref count);
-        Thread.Sleep(150);
-        Assert.Equal(stopped, Volatile.Read(ref count));
+        AssertNoMoreRuns(() => Volatile.Read(ref count));
     }
 
     [Fact]
@@ -74,9 +71,17 @@ public class TimerTests
         Assert.True(Wait.Until(() => Volatile.Read(ref count) >= 2));
 
         timer.Dispose();
+        AssertNoMoreRuns(() => Volatile.Read(ref count));
+    }
+
+    /// <summary>
+    /// Lets a run already under way end, then checks that no further run comes.
+    /// </summary>
+    private static void AssertNoMoreRuns(Func<int> count)
+    {
         Thread.Sleep(100);
-        var disposed = Volatile.Read(ref count);
+        var settled = count();
         Thread.Sleep(150);
-        Assert.Equal(disposed, Volatile.Read(ref count));
+        Assert.Equal(settled, count());
     }
 }
