@@ -1,5 +1,3 @@
-using System;
-
 namespace LANREVEX.Common.Helpers
 {
     public static class StringHelper
