@@ -30,6 +30,22 @@ public class TimerTests
     }
 
     [Fact]
+    public void AsyncDebouncerTakesACallMadeAsThePreviousActionEnds()
+    {
+        var debouncer = new AsyncDebouncer(0);
+        using var ran = new SemaphoreSlim(0);
+        for (var i = 0; i < 100000; i++)
+        {
+            debouncer.Invoke(() =>
+            {
+                ran.Release();
+                return Task.CompletedTask;
+            });
+            Assert.True(ran.Wait(10000));
+        }
+    }
+
+    [Fact]
     public void SystemTimerControllerRunsOnlyBetweenStartAndStop()
     {
         var count = 0;

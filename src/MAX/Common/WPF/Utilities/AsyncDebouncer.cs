@@ -14,6 +14,11 @@ namespace MAX.Common.WPF.Utilities
         private CancellationTokenSource _cts;
 
         /// <summary>
+        /// Raised on the pool thread when an action throws anything but a cancellation.
+        /// </summary>
+        public event TypedEventHandler<AsyncDebouncer, Exception> ExceptionOccurred;
+
+        /// <summary>
         /// Example: the default 300 means an action runs 300 ms after the last call, if no further
         /// call arrives.
         /// </summary>
@@ -25,10 +30,10 @@ namespace MAX.Common.WPF.Utilities
         public void Invoke(Func<Task> action)
         {
             // The old source is cancelled but not disposed here; its pending task disposes it only
-            // if it is still the current one.
-            _cts?.Cancel();
-            _cts = new CancellationTokenSource();
-            var token = _cts.Token;
+            // if it is still the current one. The swap is atomic, as that task may end meanwhile.
+            var cts = new CancellationTokenSource();
+            var token = cts.Token;
+            Interlocked.Exchange(ref _cts, cts)?.Cancel();
 
             // The action runs on a thread-pool thread, not the caller's, so UI work inside it must
             // be marshalled back.
@@ -48,14 +53,17 @@ namespace MAX.Common.WPF.Utilities
                 {
                    
                 }
+                catch (Exception exception)
+                {
+                    ExceptionOccurred?.Invoke(this, exception);
+                }
                 finally
                 {
-                    // Only the task whose token is still current clears the field, so a finishing
+                    // Only the task whose source is still current clears the field, so a finishing
                     // old task cannot dispose a newer source.
-                    if (_cts != null && _cts.Token == token)
+                    if (Interlocked.CompareExchange(ref _cts, null, cts) == cts)
                     {
-                        _cts.Dispose();
-                        _cts = null;
+                        cts.Dispose();
                     }
                 }
             });
