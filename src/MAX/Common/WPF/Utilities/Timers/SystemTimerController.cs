@@ -1,5 +1,6 @@
 using System;
 using System.Diagnostics;
+using System.Threading;
 using System.Threading.Tasks;
 using System.Timers;
 using Timer = System.Timers.Timer;
@@ -69,12 +70,13 @@ public class SystemTimerController : TimerControllerBase
     /// </summary>
     private async void Timer_Elapsed(object sender, ElapsedEventArgs e)
     {
-        if (isTickRunning)
+        // Elapsed can be raised on two pool threads at once, so the flag is tested and set in one
+        // step.
+        if (Interlocked.CompareExchange(ref isTickRunning, true, false))
         {
             return;
         }
 
-        isTickRunning = true;
         try
         {
             action?.Invoke();
@@ -89,7 +91,7 @@ public class SystemTimerController : TimerControllerBase
         }
         finally
         {
-            isTickRunning = false;
+            Volatile.Write(ref isTickRunning, false);
         }
     }
 

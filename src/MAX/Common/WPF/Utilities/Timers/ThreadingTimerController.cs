@@ -27,9 +27,10 @@ public class ThreadingTimerController : TimerControllerBase
     /// </summary>
     private ThreadingTimerController(TimeSpan period, TimeSpan due)
     {
-        // A period of Timeout.InfiniteTimeSpan gives a single run; negative values other than
-        // minus one millisecond throw.
-        timer = new Timer(Callback, state, due, period);
+        // Created unstarted; each public constructor starts it once its delegate is set, so a zero
+        // due time cannot run the first callback before. A period of Timeout.InfiniteTimeSpan gives
+        // a single run; negative values other than minus one millisecond throw.
+        timer = new Timer(Callback, state, Timeout.InfiniteTimeSpan, period);
     }
 
     /// <summary>
@@ -41,6 +42,7 @@ public class ThreadingTimerController : TimerControllerBase
     public ThreadingTimerController(TimeSpan period, TimeSpan due, Action action) : this(period, due)
     {
         this.action = action;
+        timer.Change(due, period);
     }
 
     /// <summary>
@@ -52,6 +54,7 @@ public class ThreadingTimerController : TimerControllerBase
     public ThreadingTimerController(TimeSpan period, TimeSpan due, Func<Task> actionAsync) : this(period, due)
     {
         this.actionAsync = actionAsync;
+        timer.Change(due, period);
     }
 
     /// <summary>
@@ -78,12 +81,12 @@ public class ThreadingTimerController : TimerControllerBase
     /// </summary>
     private async void Callback(object state)
     {
-        if (isTickRunning)
+        // Callbacks can overlap on pool threads, so the flag is tested and set in one step.
+        if (Interlocked.CompareExchange(ref isTickRunning, true, false))
         {
             return;
         }
 
-        isTickRunning = true;
         try
         {
             action?.Invoke();
@@ -98,7 +101,7 @@ public class ThreadingTimerController : TimerControllerBase
         }
         finally
         {
-            isTickRunning = false;
+            Volatile.Write(ref isTickRunning, false);
         }
     }
 
