@@ -147,7 +147,7 @@ namespace MAX.Common.WPF.Controls
                 {
                     if (comboBoxItem.Tag is EnumBindingItemTag tag)
                     {
-                        comboBoxItem.Content = tag.Item.Name;
+                        comboBoxItem.Content = tag.Item.Description.NotBlankCheck() ?? tag.Item.Name;
                     }
                 }
             }

@@ -79,7 +79,8 @@ namespace MAX.Common.WPF.Models
         {
             // Process counters such as threads, handles and CPU time are read once here and do not
             // update afterwards.
-            var proc = Process.GetCurrentProcess();
+            using var proc = Process.GetCurrentProcess();
+            var gcInfo = GC.GetGCMemoryInfo();
             return new AppDiagnosticsModel
             {
                 AdditionalInfo = parameter.AddtionalInfo ?? [],
@@ -107,6 +108,8 @@ namespace MAX.Common.WPF.Models
                 TickCount = Environment.TickCount,
                 WorkingSet = Environment.WorkingSet,
                 GCMemoryAllocated = GC.GetTotalMemory(false),
+                GCHeapSize = gcInfo.HeapSizeBytes,
+                GCFragmentedBytes = gcInfo.FragmentedBytes,
                 IsServerGC = System.Runtime.GCSettings.IsServerGC,
                 MachineName = Environment.MachineName,
                 UserName = parameter.IncludeUserName ? Environment.UserName : null,

@@ -14,13 +14,13 @@ namespace MAX.Common.WPF.Utilities
     internal class AttachedCommandRegister
     {
         /// <summary>
-        /// Per-element map from routed event to the handler this class added, so the handler can be
-        /// found and removed when the command changes.
+        /// Per-element map from command property to the handler this class added, so the handler can
+        /// be found and removed when that command changes without touching another command's.
         /// </summary>
         private static readonly DependencyProperty HandlerStoreProperty =
             DependencyProperty.RegisterAttached(
                 "HandlerStore",
-                typeof(Dictionary<RoutedEvent, RoutedEventHandler>),
+                typeof(Dictionary<DependencyProperty, RoutedEventHandler>),
                 typeof(AttachedCommandRegister),
                 new PropertyMetadata(null));
 
@@ -63,22 +63,22 @@ namespace MAX.Common.WPF.Utilities
                     if (element == null)
                         return;
 
-                    var handlerStore = (Dictionary<RoutedEvent, RoutedEventHandler>)
+                    var handlerStore = (Dictionary<DependencyProperty, RoutedEventHandler>)
                         element.GetValue(HandlerStoreProperty);
                     if (handlerStore == null)
                     {
-                        handlerStore = new Dictionary<RoutedEvent, RoutedEventHandler>();
+                        handlerStore = new Dictionary<DependencyProperty, RoutedEventHandler>();
                         element.SetValue(HandlerStoreProperty, handlerStore);
                     }
 
                     // Removes the earlier handler first so replacing the command never leaves two
-                    // handlers firing for the same event.
+                    // of its handlers firing for the same event.
                     if (handlerStore.TryGetValue(
-                        routedEvent,
+                        e.Property,
                         out RoutedEventHandler existingHandler))
                     {
                         element.RemoveHandler(routedEvent, existingHandler);
-                        handlerStore.Remove(routedEvent);
+                        handlerStore.Remove(e.Property);
                     }
 
                     object newValue = e.NewValue;
@@ -106,7 +106,7 @@ namespace MAX.Common.WPF.Utilities
                              }
                          };
 
-                        handlerStore[routedEvent] = newHandler;
+                        handlerStore[e.Property] = newHandler;
                         element.AddHandler(
                             routedEvent, newHandler);
                     }

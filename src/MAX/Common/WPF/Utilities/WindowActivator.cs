@@ -64,53 +64,64 @@ public static class WindowActivator
     /// <returns>True if a window was successfully activated, false otherwise.</returns>
     public static bool ActivateOtherInstanceWindow(string processName)
     {
-        var current = Process.GetCurrentProcess();
+        using var current = Process.GetCurrentProcess();
         // Matches by process name only, so any process with that name counts as another instance.
         var candidates = Process.GetProcessesByName(processName);
 
-        foreach (var p in candidates)
+        try
         {
-            if (p.Id == current.Id)
+            foreach (var p in candidates)
             {
-                continue;
+                if (p.Id == current.Id)
+                {
+                    continue;
+                }
+
+                // The first process that yields a window wins; the remaining candidates are not
+                // visited.
+                nint hwnd = GetBestTopLevelWindowForProcess(p);
+
+                if (hwnd == IntPtr.Zero)
+                {
+                    continue;
+                }
+
+                // If minimized, restore immediately (don't wait)
+                if (IsIconic(hwnd))
+                {
+                    // ShowWindowAsync only posts the request, so a hung instance cannot block the
+                    // caller.
+                    _ = ShowWindowAsync(hwnd, SW_RESTORE);
+                }
+                else if (!IsWindowVisible(hwnd))
+                {
+                    // Headless/hidden window
+                    _ = ShowWindowAsync(hwnd, SW_SHOWNORMAL);
+                    // NOMOVE and NOSIZE make the zero coordinates and size ignored; only Z order and
+                    // visibility change.
+                    _ = SetWindowPos(hwnd, HWND_TOP, 0, 0, 0, 0, SWP_NOMOVE | SWP_NOSIZE | SWP_SHOWWINDOW);
+                }
+
+                // Try to focus
+                if (!SetForegroundWindow(hwnd))
+                {
+                    // Fallback with thread attach due to focus lock
+                    AttachInputToForeground(hwnd);
+                }
+
+                // True means a window was found and focus was requested, not that it actually got
+                // focus.
+                _ = BringWindowToTop(hwnd);
+                return true;
             }
-
-            // The first process that yields a window wins; the remaining candidates are not
-            // visited.
-            nint hwnd = GetBestTopLevelWindowForProcess(p);
-
-            if (hwnd == IntPtr.Zero)
+        }
+        finally
+        {
+            // Each Process object from the lookup holds a handle until it is disposed.
+            foreach (var p in candidates)
             {
-                continue;
+                p.Dispose();
             }
-
-            // If minimized, restore immediately (don't wait)
-            if (IsIconic(hwnd))
-            {
-                // ShowWindowAsync only posts the request, so a hung instance cannot block the
-                // caller.
-                _ = ShowWindowAsync(hwnd, SW_RESTORE);
-            }
-            else if (!IsWindowVisible(hwnd))
-            {
-                // Headless/hidden window
-                _ = ShowWindowAsync(hwnd, SW_SHOWNORMAL);
-                // NOMOVE and NOSIZE make the zero coordinates and size ignored; only Z order and
-                // visibility change.
-                _ = SetWindowPos(hwnd, HWND_TOP, 0, 0, 0, 0, SWP_NOMOVE | SWP_NOSIZE | SWP_SHOWWINDOW);
-            }
-
-            // Try to focus
-            if (!SetForegroundWindow(hwnd))
-            {
-                // Fallback with thread attach due to focus lock
-                AttachInputToForeground(hwnd);
-            }
-
-            // True means a window was found and focus was requested, not that it actually got
-            // focus.
-            _ = BringWindowToTop(hwnd);
-            return true;
         }
 
         // Nothing found
