@@ -25,7 +25,7 @@ public class ThreadingTimerController : TimerControllerBase
     /// Unlike the other controllers, this one starts counting at construction and has no Start or
     /// Stop; only Dispose halts it.
     /// </summary>
-    private ThreadingTimerController(TimeSpan period, TimeSpan due)
+    private ThreadingTimerController(TimeSpan period)
     {
         // Created unstarted; each public constructor starts it once its delegate is set, so a zero
         // due time cannot run the first callback before. A period of Timeout.InfiniteTimeSpan gives
@@ -39,7 +39,7 @@ public class ThreadingTimerController : TimerControllerBase
     /// <param name="period"></param>
     /// <param name="due"></param>
     /// <param name="action"></param>
-    public ThreadingTimerController(TimeSpan period, TimeSpan due, Action action) : this(period, due)
+    public ThreadingTimerController(TimeSpan period, TimeSpan due, Action action) : this(period)
     {
         this.action = action;
         timer.Change(due, period);
@@ -51,7 +51,7 @@ public class ThreadingTimerController : TimerControllerBase
     /// <param name="period"></param>
     /// <param name="due"></param>
     /// <param name="actionAsync"></param>
-    public ThreadingTimerController(TimeSpan period, TimeSpan due, Func<Task> actionAsync) : this(period, due)
+    public ThreadingTimerController(TimeSpan period, TimeSpan due, Func<Task> actionAsync) : this(period)
     {
         this.actionAsync = actionAsync;
         timer.Change(due, period);
