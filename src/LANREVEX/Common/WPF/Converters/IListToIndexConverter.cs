@@ -15,27 +15,27 @@ namespace LANREVEX.Common.WPF.Converters {
   /// </summary>
   public class IListToIndexConverter : IMultiValueConverter {
     public object Convert(object[] values, Type targetType, object parameter, CultureInfo culture) {
-      object obj1 = values.ElementAtOrDefault(0);
+      object source = values.ElementAtOrDefault(0);
       object item = values.ElementAtOrDefault(1);
 
-      int num = -1;
+      int index = -1;
       // Indices are 1-based; an item not found gives 0, and a missing collection leaves -1.
-      if (obj1 is ItemCollection itemC)
-        num = itemC.IndexOf(item) + 1;
+      if (source is ItemCollection itemCollection)
+        index = itemCollection.IndexOf(item) + 1;
       // ItemCollection also implements IList, so this check repeats the lookup with the same
       // result.
-      if (obj1 is IList ilist)
-        num = ilist.IndexOf(item) + 1;
+      if (source is IList ilist)
+        index = ilist.IndexOf(item) + 1;
 
       // Letter conversion applies only to a found item; 0 and -1 stay numeric strings even with
       // "A".
-      if (num > 0) {
+      if (index > 0) {
         // The comparison is case-sensitive: only an uppercase "A" switches to letters.
         if (parameter?.ToString() == "A")
-          return StringHelper.IndexToColumn(num);
+          return StringHelper.IndexToColumn(index);
       }
 
-      return num.ToString();
+      return index.ToString();
     }
 
     public object[] ConvertBack(object value, Type[] targetTypes, object parameter, CultureInfo culture) { throw new NotSupportedException(); }

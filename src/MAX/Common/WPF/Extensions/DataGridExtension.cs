@@ -118,15 +118,15 @@ namespace MAX.Common.WPF.Extensions
                     // A click counts as blank space only when it lands outside every cell, column
                     // header and scroll bar. It must also still be inside a DataGrid, so scrolling
                     // and sorting clicks keep working.
-                    var isNot = Of.ArrayOf<DependencyObject>(ViewHelper.FindVisualParent<DataGridCell>(visual),
+                    var isBlankArea = Of.ArrayOf<DependencyObject>(ViewHelper.FindVisualParent<DataGridCell>(visual),
                                                              ViewHelper
                                                                 .FindVisualParent<
                                                                      DataGridColumnHeader>(visual),
                                                              ViewHelper.FindVisualParent<ScrollBar>(visual))
                                 .All(x => x == null);
-                    var any = ViewHelper.FindVisualParent<DataGrid>(visual) != null;
-                    if (isNot
-                     && any)
+                    var isInDataGrid = ViewHelper.FindVisualParent<DataGrid>(visual) != null;
+                    if (isBlankArea
+                     && isInDataGrid)
                         UnselectAll(dataGrid);
                 }
         }

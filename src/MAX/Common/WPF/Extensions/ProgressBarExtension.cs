@@ -37,11 +37,11 @@ namespace MAX.Common.WPF.Extensions
         static void OnProgressChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
             if (d is ProgressBar progressBar)
-                if (e.NewValue is double it)
+                if (e.NewValue is double progress)
                 {
                     // ProgressBar clamps Value into Minimum..Maximum, so out-of-range numbers show
                     // as empty or full.
-                    progressBar.Value         = it;
+                    progressBar.Value         = progress;
                     progressBar.IsIndeterminate = false;
                 }
                 else
@@ -50,9 +50,9 @@ namespace MAX.Common.WPF.Extensions
                     progressBar.IsIndeterminate = true;
                 }
             else if (d is IProgressControl progressControl)
-                if (e.NewValue is double num)
+                if (e.NewValue is double progress)
                 {
-                    progressControl.Value         = num;
+                    progressControl.Value         = progress;
                     progressControl.IsIndeterminate = false;
                 }
                 else

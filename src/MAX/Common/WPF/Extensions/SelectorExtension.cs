@@ -87,14 +87,14 @@ namespace MAX.Common.WPF.Extensions
             if (d is Selector selector)
             {
                 if (e.OldValue is IList)
-                    selector.SelectionChanged -= Selector_SelectionChanged1;
+                    selector.SelectionChanged -= Selector_SelectionChangedToSelectedItems;
 
                 if (e.NewValue is IList)
-                    selector.SelectionChanged += Selector_SelectionChanged1;
+                    selector.SelectionChanged += Selector_SelectionChangedToSelectedItems;
             }
         }
 
-        static void Selector_SelectionChanged1(object sender, SelectionChangedEventArgs e)
+        static void Selector_SelectionChangedToSelectedItems(object sender, SelectionChangedEventArgs e)
         {
             var list = GetSelectedItems((DependencyObject)sender);
 

@@ -59,10 +59,10 @@ namespace MAX.Common.WPF.MarkupExtensions
                 // to null, since its default is an empty string.
                 if (Converter != null && this.NullDisplay == null)
                 {
-                    var converter = this.Converter.Convert(null, typeof(Object), this.ConverterParameter, CultureInfo.CurrentCulture);
+                    var convertedDisplay = this.Converter.Convert(null, typeof(Object), this.ConverterParameter, CultureInfo.CurrentCulture);
 
-                    if (converter != null && !converter.Equals(null))
-                        display = converter;
+                    if (convertedDisplay != null && !convertedDisplay.Equals(null))
+                        display = convertedDisplay;
                 }
 
                 var nullEnum = new EnumBindingItem()

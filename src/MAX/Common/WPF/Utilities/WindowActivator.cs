@@ -213,20 +213,18 @@ public static class WindowActivator
     /// <param name="hwnd">Target window handle.</param>
     private static void AttachInputToForeground(nint hwnd)
     {
-        // The first id is the target window's thread and the second the current foreground
-        // window's thread.
-        uint dwMyThread = GetWindowThreadProcessId(hwnd, out _);
-        uint dwCurThread = GetWindowThreadProcessId(GetForegroundWindow(), out _);
+        uint targetThread = GetWindowThreadProcessId(hwnd, out _);
+        uint foregroundThread = GetWindowThreadProcessId(GetForegroundWindow(), out _);
 
         // Zero means a lookup failed, for example when there is no foreground window; a thread
         // cannot be attached to itself.
-        if (dwMyThread != 0 && dwCurThread != 0 && dwMyThread != dwCurThread)
+        if (targetThread != 0 && foregroundThread != 0 && targetThread != foregroundThread)
         {
             // Detach always even if SetForegroundWindow fails
-            if (AttachThreadInput(dwMyThread, dwCurThread, true))
+            if (AttachThreadInput(targetThread, foregroundThread, true))
             {
                 _ = SetForegroundWindow(hwnd);
-                _ = AttachThreadInput(dwMyThread, dwCurThread, false);
+                _ = AttachThreadInput(targetThread, foregroundThread, false);
             }
         }
     }
