@@ -25,17 +25,14 @@ namespace LANREVEX.Common.WPF.Converters {
     }
 
     public object Convert(object value, Type targetType, object parameter, CultureInfo culture) {
-      if (value is SolidColorBrush) {
-        var brush = (SolidColorBrush)value;
+      if (value is SolidColorBrush brush) {
         // Only the brush colour is used, so brush opacity or a non-solid brush type plays no part
         // in the choice.
         return brush.Color.GetContrastColorBrush(DarkBrush, LightBrush);
-      } else if (value is System.Drawing.Color) {
-        var brush = (System.Drawing.Color)value;
-        return brush.GetContrastColorBrush(DarkBrush, LightBrush);
-      } else if (value is Color) {
-        var brush = (Color)value;
-        return brush.GetContrastColorBrush(DarkBrush, LightBrush);
+      } else if (value is System.Drawing.Color drawingColor) {
+        return drawingColor.GetContrastColorBrush(DarkBrush, LightBrush);
+      } else if (value is Color color) {
+        return color.GetContrastColorBrush(DarkBrush, LightBrush);
       }
 
       // Any other input, including null, gets black rather than null so the binding still yields a

@@ -11,10 +11,9 @@ namespace LANREVEX.Common.WPF.Converters {
   /// </summary>
   public class CornerRadiusSplitConverter : IValueConverter {
     public object Convert(object value, Type targetType, object parameter, CultureInfo culture) {
-      if (value is CornerRadius) {
-        var cornerRadius = (CornerRadius)value;
-        if (parameter is string) {
-          string[] split = ((string)parameter).Split(',');
+      if (value is CornerRadius cornerRadius) {
+        if (parameter is string flags) {
+          string[] split = flags.Split(',');
           // A wrong count of flags leaves the radius unchanged. Spaces are not trimmed, so " 1"
           // counts as off.
           if (split.Length != 4) {

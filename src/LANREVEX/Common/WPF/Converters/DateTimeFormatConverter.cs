@@ -18,8 +18,7 @@ namespace LANREVEX.Common.WPF.Converters {
     }
 
     public object Convert(object value, Type targetType, object parameter, CultureInfo culture) {
-      if (value is DateTime) {
-        var dt = (DateTime)value;
+      if (value is DateTime dt) {
         // A non-blank string parameter overrides StringFormat for this binding only.
         if (parameter is string p && p.IsNotBlank()) {
           return dt.ToString(p);

@@ -17,12 +17,12 @@ namespace LANREVEX.Common.WPF.Converters {
     public EnumDisplayManagerBase SelfEnumDisplayManager { get; set; }
 
     public object Convert(object value, Type targetType, object parameter, CultureInfo culture) {
-      if (value is Enum) {
+      if (value is Enum enumValue) {
         // Instance manager first, then the static one; with neither set, enums show their plain
         // ToString text.
         var manager = SelfEnumDisplayManager ?? EnumDisplayManager;
         if (manager != null) {
-          return manager.GetDisplayText((Enum)value);
+          return manager.GetDisplayText(enumValue);
         }
       }
       return value.SafeToString();

@@ -9,11 +9,9 @@ namespace LANREVEX.Common.WPF.Converters {
   public class FileSizeDisplayConverter : IValueConverter {
 
     public object Convert(object value, Type targetType, object parameter, CultureInfo culture) {
-      if (value is long) {
-        var longValue = (long)value;
+      if (value is long longValue) {
         return FormatSize(longValue);
-      } else if (value is int) {
-        var intValue = (int)value;
+      } else if (value is int intValue) {
         return FormatSize(intValue);
       }
       // Types other than long and int, including null, show as empty text.

@@ -6,12 +6,11 @@ using System.Windows.Data;
 namespace LANREVEX.Common.WPF.Converters {
   public class ThicknessSplitConverter : IValueConverter {
     public object Convert(object value, Type targetType, object parameter, CultureInfo culture) {
-      if (value is Thickness) {
-        var thickness = (Thickness)value;
-        if (parameter is string) {
+      if (value is Thickness thickness) {
+        if (parameter is string flags) {
           // Flags are Left, Top, Right, Bottom; commas and spaces both separate them, so "1 0 1 0"
           // and "1,0,1,0" are the same.
-          string[] split = ((string)parameter).Split(new[] { ',', ' ' }, StringSplitOptions.RemoveEmptyEntries);
+          string[] split = flags.Split(new[] { ',', ' ' }, StringSplitOptions.RemoveEmptyEntries);
           // Any count other than four leaves the thickness unchanged.
           if (split.Length != 4) {
             return thickness;

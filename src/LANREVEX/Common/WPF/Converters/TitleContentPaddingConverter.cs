@@ -10,13 +10,13 @@ namespace LANREVEX.Common.WPF.Converters {
     public object Convert(object[] values, Type targetType, object parameter, CultureInfo culture) {
       // Each of the three inputs must have the expected type; a mismatch or a missing binding
       // value yields zero padding.
-      var placementType = values[0]; if (placementType is TitlePlacementType == false) { return new Thickness(); } else { placementType = (TitlePlacementType)placementType; }
-      var containerPadding = values[1]; if (containerPadding is Thickness == false) { return new Thickness(); } else { containerPadding = (Thickness)containerPadding; }
-      var titlePadding = values[2]; if (titlePadding is Thickness == false) { return new Thickness(); } else { titlePadding = (Thickness)titlePadding; }
+      if (values[0] is not TitlePlacementType placementType) { return new Thickness(); }
+      if (values[1] is not Thickness containerPadding) { return new Thickness(); }
+      if (values[2] is not Thickness titlePadding) { return new Thickness(); }
 
       // Left placement uses the title padding, Top the container padding; other placements get
       // none.
-      switch ((TitlePlacementType)placementType) {
+      switch (placementType) {
         case TitlePlacementType.Left:
           return titlePadding;
         case TitlePlacementType.Top:

@@ -12,9 +12,8 @@ namespace LANREVEX.Common.WPF.Converters {
       double itemLeftMarginSize, paramsDouble, totalMarginSize;
 
       // Parameter is the indent per ancestor level, as a double or numeric string; otherwise 19.
-      if (parameter is double) {
-        paramsDouble = (double)parameter;
-        itemLeftMarginSize = paramsDouble;
+      if (parameter is double indent) {
+        itemLeftMarginSize = indent;
       } else {
         var paramsStr = parameter as string;
         if (paramsStr != null && paramsStr.IsNotBlank() && double.TryParse(paramsStr, out paramsDouble)) {

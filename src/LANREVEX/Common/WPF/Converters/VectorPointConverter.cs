@@ -27,23 +27,19 @@ namespace LANREVEX.Common.WPF.Converters {
     }
 
     public static Point ToPoint(object value) {
-      Point point;
-      if (value is Point)
-        point = (Point)value;
-      else if (value is Vector2) {
-        var vector = (Vector2)value;
+      if (value is Point point)
+        return point;
+      else if (value is Vector2 vector)
         return vector.ToPoint();
-      } else
-        point = default;
 
-      return point;
+      return default;
     }
 
     public static Vector2 ToVector2(object value) {
-      if (value is Point)
-        return ((Point)value).ToVector2();
-      else if (value is Vector2)
-        return (Vector2)value;
+      if (value is Point point)
+        return point.ToVector2();
+      else if (value is Vector2 vector)
+        return vector;
 
       // Unsupported inputs become a default vector.
       return new Vector2();
