@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Windows;
 
@@ -9,17 +10,17 @@ namespace MAX.Common.WPF.Models
     /// </summary>
     internal class ControlTokenManager<T> where T : FrameworkElement
     {
-        private readonly Dictionary<string, System.WeakReference<T>> _controlDict;
+        private readonly Dictionary<string, WeakReference<T>> _controlDict;
 
-        private global::System.Action<string, T> RegisterCallback;
-        private global::System.Action<string, T> UnregisterCallback;
+        private Action<string, T> RegisterCallback;
+        private Action<string, T> UnregisterCallback;
 
-        public ControlTokenManager(global::System.Action<string, T> registerCallback = null,
-                                   global::System.Action<string, T> unregisterCallback = null)
+        public ControlTokenManager(Action<string, T> registerCallback = null,
+                                   Action<string, T> unregisterCallback = null)
         {
             RegisterCallback = registerCallback;
             UnregisterCallback = unregisterCallback;
-            _controlDict = new Dictionary<string, System.WeakReference<T>>();
+            _controlDict = new Dictionary<string, WeakReference<T>>();
         }
 
         public void Register(string token, T control)
@@ -27,7 +28,7 @@ namespace MAX.Common.WPF.Models
             if(string.IsNullOrEmpty(token) || control == null) return;
             // Registering an existing token replaces the earlier control without calling the
             // unregister callback for it.
-            _controlDict[token] = new System.WeakReference<T>(control);
+            _controlDict[token] = new WeakReference<T>(control);
             RegisterCallback?.Invoke(token, control);
         }
 
@@ -36,7 +37,7 @@ namespace MAX.Common.WPF.Models
             if(string.IsNullOrEmpty(token) || control == null) return;
             // Removes only when the token still points to this same live control, so a stale
             // Unregister cannot drop a newer registration.
-            if(!_controlDict.TryGetValue(token, out System.WeakReference<T> wr) ||
+            if(!_controlDict.TryGetValue(token, out WeakReference<T> wr) ||
                 !wr.TryGetTarget(out T oldControl) ||
                 oldControl != control) return;
 
@@ -52,7 +53,7 @@ namespace MAX.Common.WPF.Models
         {
             if(control == null) return;
             string key = null;
-            foreach ( KeyValuePair<string, System.WeakReference<T>> entry in _controlDict )
+            foreach ( KeyValuePair<string, WeakReference<T>> entry in _controlDict )
             {
                 if ( entry.Value.TryGetTarget(out T oldControl) && control == oldControl )
                 {
@@ -73,7 +74,7 @@ namespace MAX.Common.WPF.Models
         public void Unregister(string token)
         {
             if(string.IsNullOrEmpty(token) ||
-                !_controlDict.TryGetValue(token, out System.WeakReference<T> wr)) return;
+                !_controlDict.TryGetValue(token, out WeakReference<T> wr)) return;
 
             _controlDict.Remove(token);
             if(wr.TryGetTarget(out T control))
@@ -84,7 +85,7 @@ namespace MAX.Common.WPF.Models
         {
             control = default;
             return !string.IsNullOrEmpty(token) &&
-                   _controlDict.TryGetValue(token, out System.WeakReference<T> wr) &&
+                   _controlDict.TryGetValue(token, out WeakReference<T> wr) &&
                    wr.TryGetTarget(out control);
         }
 

@@ -32,8 +32,8 @@ namespace MAX.Common.WPF.ViewModels
         /// </summary>
         public ContextMenuViewModel this[int index]
         {
-            get => ((IList<ContextMenuViewModel>)Children)[index];
-            set => ((IList<ContextMenuViewModel>)Children)[index] = value;
+            get => Children[index];
+            set => Children[index] = value;
         }
 
         public string Header
@@ -90,31 +90,31 @@ namespace MAX.Common.WPF.ViewModels
             set => SetProperty(ref tag, value);
         }
 
-        public int Count => ((IList<ContextMenuViewModel>)Children).Count;
+        public int Count => Children.Count;
 
         public bool IsReadOnly => ((IList<ContextMenuViewModel>)Children).IsReadOnly;
 
-        public void Add(ContextMenuViewModel item) => ((IList<ContextMenuViewModel>)Children).Add(item);
+        public void Add(ContextMenuViewModel item) => Children.Add(item);
 
-        public void Clear() => ((IList<ContextMenuViewModel>)Children).Clear();
+        public void Clear() => Children.Clear();
 
-        public bool Contains(ContextMenuViewModel item) => ((IList<ContextMenuViewModel>)Children).Contains(item);
+        public bool Contains(ContextMenuViewModel item) => Children.Contains(item);
 
-        public void CopyTo(ContextMenuViewModel[] array, int arrayIndex) => ((IList<ContextMenuViewModel>)Children).CopyTo(array, arrayIndex);
+        public void CopyTo(ContextMenuViewModel[] array, int arrayIndex) => Children.CopyTo(array, arrayIndex);
 
-        public IEnumerator<ContextMenuViewModel> GetEnumerator() => ((IList<ContextMenuViewModel>)Children).GetEnumerator();
+        public IEnumerator<ContextMenuViewModel> GetEnumerator() => Children.GetEnumerator();
 
-        public int IndexOf(ContextMenuViewModel item) => ((IList<ContextMenuViewModel>)Children).IndexOf(item);
+        public int IndexOf(ContextMenuViewModel item) => Children.IndexOf(item);
 
-        public void Insert(int index, ContextMenuViewModel item) => ((IList<ContextMenuViewModel>)Children).Insert(index, item);
+        public void Insert(int index, ContextMenuViewModel item) => Children.Insert(index, item);
 
-        public bool Remove(ContextMenuViewModel item) => ((IList<ContextMenuViewModel>)Children).Remove(item);
+        public bool Remove(ContextMenuViewModel item) => Children.Remove(item);
 
-        public void RemoveAt(int index) => ((IList<ContextMenuViewModel>)Children).RemoveAt(index);
+        public void RemoveAt(int index) => Children.RemoveAt(index);
 
         System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator()
         {
-            return ((System.Collections.IEnumerable)Children).GetEnumerator();
+            return Children.GetEnumerator();
         }
 
     }
