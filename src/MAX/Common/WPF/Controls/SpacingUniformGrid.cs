@@ -13,12 +13,12 @@ namespace MAX.Common.WPF.Controls
         // 行数量
         public static readonly DependencyProperty RowsProperty =
             DependencyProperty.Register("Rows", typeof(int), typeof(SpacingUniformGrid),
-                new FrameworkPropertyMetadata(0, FrameworkPropertyMetadataOptions.AffectsMeasure));
+                new FrameworkPropertyMetadata(Utilities.ValueBoxes.Int0Box, FrameworkPropertyMetadataOptions.AffectsMeasure));
 
         // 列数量
         public static readonly DependencyProperty ColumnsProperty =
             DependencyProperty.Register("Columns", typeof(int), typeof(SpacingUniformGrid),
-                new FrameworkPropertyMetadata(0, FrameworkPropertyMetadataOptions.AffectsMeasure));
+                new FrameworkPropertyMetadata(Utilities.ValueBoxes.Int0Box, FrameworkPropertyMetadataOptions.AffectsMeasure));
 
         // 行间距
         public static readonly DependencyProperty RowSpacingProperty =
