@@ -81,8 +81,7 @@ namespace MAX.Common.WPF.Utilities
                         handlerStore.Remove(e.Property);
                     }
 
-                    object newValue = e.NewValue;
-                    ICommand command = newValue as ICommand;
+                    ICommand command = e.NewValue as ICommand;
                     // Setting null, or a non-command, just detaches the handler.
                     if (command != null)
                     {
