@@ -119,10 +119,10 @@ namespace MAX.Common.WPF.Extensions
                     // header and scroll bar. It must also still be inside a DataGrid, so scrolling
                     // and sorting clicks keep working.
                     var isBlankArea = Of.ArrayOf<DependencyObject>(ViewHelper.FindVisualParent<DataGridCell>(visual),
-                                                             ViewHelper
-                                                                .FindVisualParent<
-                                                                     DataGridColumnHeader>(visual),
-                                                             ViewHelper.FindVisualParent<ScrollBar>(visual))
+                                                                   ViewHelper
+                                                                      .FindVisualParent<
+                                                                           DataGridColumnHeader>(visual),
+                                                                   ViewHelper.FindVisualParent<ScrollBar>(visual))
                                 .All(x => x == null);
                     var isInDataGrid = ViewHelper.FindVisualParent<DataGrid>(visual) != null;
                     if (isBlankArea
